@@ -281,10 +281,109 @@ namespace BehaviorEditor
             }
         }
 
+        // Fills "available chunks" ListBox with the names of all chunks, in catalogue order
+        public void FillChunksAvailableList()
+        {
+            // clear the contents of the ListBox (because we will fill it from zero)
+            LB_allChunks.Items.Clear();
+
+            // the position of a name in the ListBox is the position of its key in chunksSoloCombatAll.Keys
+            foreach (Chunk curr in chunksSoloCombatAll.Values)
+            {
+                LB_allChunks.Items.Add(curr.name);
+            }
+        }
+
+        /// <summary>
+        /// Shows a description in TB_description. 0: the selected event (at start). 1: the event of
+        /// the node just picked in TV_events, before selectedEvent is updated. 2: the chunk picked
+        /// in LB_allChunks. 3: the chunk picked in LB_usedChunks. A pick on empty space shows
+        /// nothing new.
+        /// </summary>
+        public void DisplayDescription(int source)
+        {
+            string eventName = selectedEvent;
+            if (source == 1)
+            {
+                // a routine node shows the description of its event
+                TreeNode tn = TV_events.SelectedNode;
+                eventName = tn.Tag.Equals("ROUTINE") ? tn.Parent.Text : tn.Text;
+            }
+
+            for (int i = 0; i < eventsSoloCombatAll.Count; i++)
+            {
+                if (source <= 1 && eventName.Equals(eventsSoloCombatAll[i].name))
+                {
+                    TB_description.Text = eventsSoloCombatAll[i].description;
+                }
+            }
+
+            // the keys are not contiguous, so the chunk is taken at the same position in the values
+            if (source == 2 && LB_allChunks.SelectedIndex >= 0)
+            {
+                TB_description.Text = new List<Chunk>(chunksSoloCombatAll.Values)[LB_allChunks.SelectedIndex].description;
+            }
+
+            // the used chunks list shows the current routine, so its position is the position in the routine
+            if (source == 3 && LB_usedChunks.SelectedIndex >= 0)
+            {
+                for (int i = 0; i < eventsSoloCombatAll.Count; i++)
+                {
+                    if (selectedEvent.Equals(eventsSoloCombatAll[i].name))
+                    {
+                        TB_description.Text = chunksSoloCombatAll[eventsSoloCombatAll[i].routines[selectedRoutine].chunks[LB_usedChunks.SelectedIndex]].description;
+                    }
+                }
+            }
+        }
+
         #endregion
 
 
         #region Functions used in  button clicks
+
+        /// <summary>
+        /// Appends the chunk selected in LB_allChunks to the current routine. With an event picked
+        /// and no routine current, a new routine is created first and becomes the current one.
+        /// </summary>
+        public void AddChunkToRutine()
+        {
+            int currentIndex = LB_allChunks.SelectedIndex;
+
+            // nothing is added when no chunk is selected
+            if (currentIndex >= 0)
+            {
+                // the keys are not contiguous, so the id is taken at the same position in the keys
+                int chunkId = new List<int>(chunksSoloCombatAll.Keys)[currentIndex];
+
+                for (int i = 0; i < eventsSoloCombatAll.Count; i++)
+                {
+                    // get into the specified event
+                    if (selectedEvent.Equals(eventsSoloCombatAll[i].name))
+                    {
+                        // no routine is current (an event is picked, or its last routine was cleared):
+                        // create a new one and select it
+                        if (selectedRoutine < 0 || selectedRoutine >= eventsSoloCombatAll[i].routines.Count)
+                        {
+                            Routine rt = new Routine();
+                            rt.chunks = new List<int>();
+                            eventsSoloCombatAll[i].routines.Add(rt);
+                            selectedRoutine = eventsSoloCombatAll[i].routines.Count - 1;
+                        }
+                        // add the chunk at the end of the current routine
+                        eventsSoloCombatAll[i].routines[selectedRoutine].chunks.Add(chunkId);
+                    }
+                }
+
+                // refresh the list
+                RefreshEventsTreeView();
+                RefreshUsedChunksList();
+                GB_routine.Text = selectedEvent + " (Routine_" + (selectedRoutine + 1) + ")";
+                // flag if something has been saved
+                saveFlags[0] = false;
+                SetTitle();
+            }
+        }
 
         /// <summary>
         /// Removes the chunk selected in LB_usedChunks from the current routine, and removes the
