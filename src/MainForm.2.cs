@@ -244,6 +244,9 @@ namespace BehaviorEditor
         // refreshes TreeView of events
         public void RefreshEventsTreeView()
         {
+            // drop the selection first: Mono moves it node by node while the tree is cleared,
+            // firing AfterSelect each time and changing selectedEvent and selectedRoutine
+            TV_events.SelectedNode = null;
             // reset the tree view
             TV_events.Nodes.Clear();
 
