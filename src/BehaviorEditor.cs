@@ -65,16 +65,11 @@ namespace BehaviorEditor
         public static bool CleanList(string str)
         {
             // Returns true for tokens that List.RemoveAll should discard. The separate "" check is
-            // already covered by the whitespace check below.
+            // already covered by the whitespace check below. Brackets are kept, because
+            // LoadFromFile counts them to find where an event ends.
             bool removable = false;
 
             if (str.Equals(""))
-                removable = true;
-
-            if (str.Trim().Equals("{"))
-                removable = true;
-
-            if (str.Trim().Equals("}"))
                 removable = true;
 
             if (str.Trim().Equals(""))
