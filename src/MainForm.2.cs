@@ -640,6 +640,8 @@ namespace BehaviorEditor
             RefreshUsedChunksList();
             // refresh the list
             RefreshEventsTreeView();
+            GB_routine.Text = selectedEvent;
+            SetTitle();
         }
 
         #endregion
