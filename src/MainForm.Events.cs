@@ -131,7 +131,7 @@ namespace BehaviorEditor
         private void BTN_Add_Click(object sender, EventArgs e)
         {
             // adds the selected chunk into the current routine
-            AddChunkToRutine();
+            AddChunkToRoutine();
         }
 
         private void BTN_Remove_Click(object sender, EventArgs e)
@@ -268,7 +268,7 @@ namespace BehaviorEditor
 
         private void context_AddChunk_Click(object sender, EventArgs e)
         {
-            AddChunkToRutine();
+            AddChunkToRoutine();
         }
 
         #endregion
@@ -302,7 +302,7 @@ namespace BehaviorEditor
             if (LB_allChunks.SelectedIndex != -1)
             {
                 // now call the function that adds chunks
-                AddChunkToRutine();
+                AddChunkToRoutine();
             }
         }
 

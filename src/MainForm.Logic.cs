@@ -349,7 +349,7 @@ namespace BehaviorEditor
         /// Appends the chunk selected in LB_allChunks to the current routine. With an event picked
         /// and no routine current, a new routine is created first and becomes the current one.
         /// </summary>
-        public void AddChunkToRutine()
+        public void AddChunkToRoutine()
         {
             int currentIndex = LB_allChunks.SelectedIndex;
 
