@@ -58,11 +58,11 @@ namespace BehaviorEditor
 
     #region MODULES
 
-    sealed public class Module1
+    sealed public class FileTokens
     {
-        // Checks if the list is devoid of useful characters
+        // Checks if the token is devoid of useful characters
         // Used for reading files
-        public static bool CleanList(string str)
+        public static bool IsBlank(string str)
         {
             // Returns true for tokens that List.RemoveAll should discard. The separate "" check is
             // already covered by the whitespace check below. Brackets are kept, because

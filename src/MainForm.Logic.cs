@@ -690,7 +690,7 @@ namespace BehaviorEditor
                 eventsData.Add(curr);
             }
             // we need to clean up the list of useless data in it
-            eventsData.RemoveAll(Module1.CleanList);
+            eventsData.RemoveAll(FileTokens.IsBlank);
             int eventsDataLen = eventsData.Count;
 
             // add the chuks name to the list so they can be verified against the list
