@@ -36,7 +36,7 @@ namespace BehaviorEditor
             selectedEvent = String.Empty;
             selectedRoutine = -1;
 
-            appName = "New";
+            currentFileName = "New";
             SetTitle();
 
             // fill chunks available
@@ -173,11 +173,11 @@ namespace BehaviorEditor
             sfd.DefaultExt = "*.beh";
             sfd.FileName = "behavior.beh";
             sfd.ShowHelp = false;
-            // appName is set before saving, so SetTitle inside SaveToFile already shows the new
-            // path.
+            // currentFileName is set before saving, so SetTitle inside SaveToFile already shows
+            // the new path.
             if (sfd.ShowDialog() == DialogResult.OK)
             {
-                appName = sfd.FileName;
+                currentFileName = sfd.FileName;
                 SaveToFile(sfd.FileName);
             }
         }
@@ -242,7 +242,7 @@ namespace BehaviorEditor
                 // because we open a new file
                 ResetEditor();
 
-                appName = ofd.FileName;
+                currentFileName = ofd.FileName;
                 LoadFromFile(ofd.FileName);
             }
         }

@@ -598,15 +598,15 @@ namespace BehaviorEditor
         }
 
         /// <summary>
-        /// Shows appName, with "*" appended when saveFlags[0] is false, meaning there are unsaved
-        /// changes.
+        /// Shows currentFileName, with "*" appended when saveFlags[0] is false, meaning there are
+        /// unsaved changes.
         /// </summary>
         public void SetTitle()
         {
             string flag = String.Empty;
             if (!saveFlags[0])
                 flag = "*";
-            this.Text = "BEHAVIOR EDITOR\t - \t(" + appName + ")" + flag;
+            this.Text = "BEHAVIOR EDITOR\t - \t(" + currentFileName + ")" + flag;
         }
 
         /// <summary>
@@ -630,7 +630,7 @@ namespace BehaviorEditor
                 saveFlags.Add(true);
             }
 
-            appName = "New";
+            currentFileName = "New";
 
             // Node 0 is the first event because RefreshEventsTreeView adds events in list order.
             selectedEvent = TV_events.Nodes[0].Text;

@@ -28,7 +28,7 @@ namespace BehaviorEditor {
         /// Shown in the title bar by SetTitle: "New" until a file is saved or loaded, then the full
         /// path of that file.
         /// </summary>
-        public string appName;
+        public string currentFileName;
 
         [HandleProcessCorruptedStateExceptions()]
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {

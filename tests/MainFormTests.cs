@@ -220,7 +220,7 @@ namespace BehaviorEditor.Tests
             Pick("OnHit");
             Add("Evasive Shake", "Target Shields");
             // as File > Save does
-            form.appName = path;
+            form.currentFileName = path;
             form.SaveToFile(path);
             string nl = Environment.NewLine;
             Assert.Equal("OnHit:" + nl + "{" + nl + "\tRoutine:" + nl + "\t{" + nl + "\t\t14\t36" + nl + "\t}" + nl + "}" + nl, File.ReadAllText(path));
@@ -241,7 +241,7 @@ namespace BehaviorEditor.Tests
             form.SaveToFile(path);
             // as File > Load does
             form.ResetEditor();
-            form.appName = path;
+            form.currentFileName = path;
             form.LoadFromFile(path);
             Assert.Equal(new List<List<int>> { Ids(14, 16, 15), Ids(90) }, Routines("OnHit"));
             Assert.Equal(new List<List<int>> { Ids(8, 0) }, Routines("OnPulse45"));
@@ -260,7 +260,7 @@ namespace BehaviorEditor.Tests
             string path = Path.GetTempFileName();
             Pick("OnHit");
             Add("Evasive Shake");
-            form.appName = path;
+            form.currentFileName = path;
             form.SaveToFile(path);
             Pick("OnHit", 0);
             Add("Evasive Loop");
