@@ -2,8 +2,6 @@ namespace BehaviorEditor {
     using System;
     using System.ComponentModel;
     using System.Drawing;
-    using System.Runtime.ExceptionServices;
-    using System.Runtime.InteropServices;
     using System.Windows.Forms;
 
     public partial class MainForm : Form {
@@ -30,8 +28,7 @@ namespace BehaviorEditor {
         /// </summary>
         public string currentFileName;
 
-        [HandleProcessCorruptedStateExceptions()]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
+        protected override void Dispose(bool disposing) {
             // When disposing, the components from the designer are released first, and the base
             // form is still disposed even if that step throws.
             if (disposing) {
@@ -407,9 +404,8 @@ namespace BehaviorEditor {
         /// container, so disposing it releases them together with the form.
         /// </summary>
         private void DisposeComponents() {
-            IContainer container = this.components;
-            if (container != null) {
-                container.Dispose();
+            if (this.components != null) {
+                this.components.Dispose();
             }
         }
     }
