@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Windows.Forms;
-using System.Resources;
-using System.Runtime.CompilerServices;
 
 namespace BehaviorEditor
 {

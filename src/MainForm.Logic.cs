@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
-using System.Windows.Forms.VisualStyles;
-using System.Resources;
-using System.Runtime.InteropServices;
 
 namespace BehaviorEditor
 {
