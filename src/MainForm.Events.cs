@@ -24,7 +24,7 @@ namespace BehaviorEditor
 
             // at start all events are saved
             saveFlags = new List<bool>();
-            // Four flags, matching ResetEditor. Only saveFlags[0] is read by the shown code.
+            // Four flags, matching ResetEditor. Only saveFlags[0] is read.
             for (uint i = 4; i > 0; --i)
             {
                 saveFlags.Add(true);

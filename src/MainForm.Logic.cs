@@ -15,8 +15,8 @@ namespace BehaviorEditor
         // Though every list has the same size, I'm using a list because they are also some advantages to working with this data structure
         public List<Event> eventsSoloCombatAll;
         /// <summary>
-        /// Only eventsSoloCombatAll is filled and read by the shown code; the other lists are
-        /// declared but never assigned here, so they stay null.
+        /// Only eventsSoloCombatAll is filled and read; the other lists are declared but never
+        /// assigned, so they stay null.
         /// </summary>
         public List<Event> eventsSoloNonCombatAll;
         public List<Event> eventsFleetCombatAll;
@@ -621,7 +621,7 @@ namespace BehaviorEditor
 
             // after a reset all saves are true
             saveFlags.Clear();
-            // The loop adds four entries, and only index 0 is read by the shown code.
+            // The loop adds four entries, and only index 0 is read.
             for (uint i = 4; i > 0; --i)
             {
                 saveFlags.Add(true);
