@@ -224,11 +224,8 @@ namespace BehaviorEditor
                         // iterate into the chunks list
                         for (int j = 0; j < eventsSoloCombatAll[i].routines[selectedRoutine].chunks.Count; j++)
                         {
-                            // create an empty string
-                            string current = String.Empty;
-
                             // Take the name of the chunks from the chunk list
-                            current = chunksSoloCombatAll[eventsSoloCombatAll[i].routines[selectedRoutine].chunks[j]].name;
+                            string current = chunksSoloCombatAll[eventsSoloCombatAll[i].routines[selectedRoutine].chunks[j]].name;
 
                             // Add it to the ListBox
                             LB_usedChunks.Items.Add(current);
