@@ -687,8 +687,8 @@ namespace BehaviorEditor
             eventsData.RemoveAll(FileTokens.IsBlank);
             int eventsDataLen = eventsData.Count;
 
-            // add the chuks name to the list so they can be verified against the list
-            List<int> usedChunks = new List<int>(chunksSoloCombatAll.Keys);
+            // add the chunk ids to the list so they can be verified against the list
+            List<int> knownChunkIds = new List<int>(chunksSoloCombatAll.Keys);
 
             // we need to iterate over all data and assign it to its event, onlt if its defined there
             for (int i = 0; i < eventsDataLen; ++i)
@@ -739,7 +739,7 @@ namespace BehaviorEditor
                                 int temp = int.Parse(eventsData[i].Trim());
                                 // int.Parse throws on any remaining token that is not a whole
                                 // number, for example a header that matches no known event.
-                                if (usedChunks.Contains(temp))
+                                if (knownChunkIds.Contains(temp))
                                 {
                                     // add it to the current routine and current event
                                     curr.routines[currentRoutine].chunks.Add(temp);
