@@ -671,11 +671,11 @@ namespace BehaviorEditor
             string fileWhole = sr.ReadToEnd();
             sr.Close();
 
-            char[] tks = { '\t', '\n' };
+            char[] separators = { '\t', '\n' };
             // Splitting on tab and newline turns each id, name and bracket into its own token.
             // Windows line endings leave a trailing '\r', which is why each token is trimmed
             // before comparison.
-            string[] allTokens = fileWhole.Split(tks);
+            string[] allTokens = fileWhole.Split(separators);
 
             // now we have a list with all data about veents and their chunks usage
             List<String> eventsData = new List<string>();
@@ -736,13 +736,13 @@ namespace BehaviorEditor
                             else
                             {
                                 // save it if the opcode exists in the dictionary
-                                int temp = int.Parse(eventsData[i].Trim());
+                                int chunkId = int.Parse(eventsData[i].Trim());
                                 // int.Parse throws on any remaining token that is not a whole
                                 // number, for example a header that matches no known event.
-                                if (knownChunkIds.Contains(temp))
+                                if (knownChunkIds.Contains(chunkId))
                                 {
                                     // add it to the current routine and current event
-                                    curr.routines[currentRoutine].chunks.Add(temp);
+                                    curr.routines[currentRoutine].chunks.Add(chunkId);
                                 }
                             }
 
